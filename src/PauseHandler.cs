@@ -29,7 +29,7 @@ public class PauseHandler : MonoBehaviour
 
     public void OnVolumeButtonClick()
     {
-
+        PlayerPrefs.SetInt("Audio", PlayerPrefs.GetInt("Audio") == 1 ? 0 : 1);
     }
 
     public void OnResumeClick()

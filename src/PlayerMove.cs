@@ -48,6 +48,7 @@ public class PlayerMove : MonoBehaviour
     }
     public void StopAllPhysicsCal()
     {
+        Nophysics = true;
     }
     void FixedUpdate()
     {

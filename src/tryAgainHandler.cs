@@ -30,7 +30,7 @@ public class tryAgainHandler : MonoBehaviour
 
         // Hides the unlock offer by scaling it to zero rather than deactivating it, so
         // activeInHierarchy in Start still reports true.
-        if (!DailyBonus.CanShowUnlockAllVehicles && PlayerPrefs.GetInt("Offer") == 1)
+        if (!DailyBonus.CanShowUnlockAllVehicles || PlayerPrefs.GetInt("Offer") == 1)
         {
             UnlockAllVehicles.GetComponent<RectTransform>().localScale = new Vector3(0, 0, 0);
         }
