@@ -149,15 +149,7 @@ namespace UnityEngine
             set => gameObject.name = value;
         }
 
-        public string tag
-        {
-            get => gameObject.tag;
-            set => gameObject.tag = value;
-        }
-
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-
-        public T GetComponentInChildren<T>() where T : Component => gameObject.GetComponentInChildren<T>();
 
         internal Component CopyTo(GameObject owner)
         {

@@ -28,7 +28,6 @@ namespace UnityEngine
         static System.Random generator = new System.Random();
 
         public static int Range(int minInclusive, int maxExclusive) => maxExclusive > minInclusive ? generator.Next(minInclusive, maxExclusive) : minInclusive;
-        public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)generator.NextDouble() * (maxInclusive - minInclusive);
         public static void InitState(int seed) => generator = new System.Random(seed);
     }
 
