@@ -376,7 +376,7 @@ public class LevelTests : World
         level.Complete.FLike();
         level.TryAgain.FLike();
         Assert.False(Logged("OpenURL"));
-        Assert.True(Logged("Toast: No Internet"));
+        Assert.Equal(2, Times("Toast: No Internet"));
     }
 
     [Fact]

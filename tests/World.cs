@@ -34,6 +34,8 @@ public abstract class World : IDisposable
 
     protected bool Logged(string text) => log.ToString().Contains(text);
 
+    protected int Times(string text) => log.ToString().Split(text).Length - 1;
+
     protected static void Frames(int count = 1)
     {
         for (int i = 0; i < count; i++)
