@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using static World;
 
 /// <summary>
@@ -42,8 +41,7 @@ public class Showroom
         Player.BaseRotateSpeed = 2;
         Player.SalesPersons = Obj("SalesGirl", null, false);
         Player.InstantiateParticle = Obj("Sparkle", null, false);
-        Player.TextObj = Obj("Words", ui.transform);
-        Player.TextObj.AddComponent<TextMesh>();
+        Player.TextObj = Mesh(ui.transform).gameObject;
         Player.PlaneObj = Obj("WordsPlane", ui.transform);
         Player.PlayButton = Obj("Play", ui.transform, false);
         Player.Loading = Obj("Loading", ui.transform, false);

@@ -1,8 +1,6 @@
 // Stand-in for the Unity engine (not the engine itself): UnityEngine.Object, GameObject and the
 // component base classes, with the engine's rules for destroyed objects and the lifecycle calls.
-using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -103,13 +101,9 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new()
         {
-            if ((typeof(T) == typeof(RectTransform) || typeof(T).Namespace == "UnityEngine.UI") && !(transform is RectTransform))
+            if (typeof(T).Namespace == "UnityEngine.UI" && !(transform is RectTransform))
             {
                 transform.BecomeRect();
-            }
-            if (typeof(T) == typeof(RectTransform))
-            {
-                return (T)(Component)transform;
             }
             T component = new T { gameObject = this };
             Components.Add(component);
