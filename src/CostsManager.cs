@@ -81,6 +81,11 @@ public static class CostsManager
         PlayerPrefs.SetInt(Name + "Unlocked", 1);
     }
 
+    public static bool IsVehicle(string Name)
+    {
+        return Vehicles.ContainsKey(Name);
+    }
+
     public static bool IsVUnLocked(string Name)
     {
         return PlayerPrefs.GetInt(Name + "Unlocked") == 1;

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Drives the daily bonus pickup: a seven-step cash ladder keyed by the "DailyBonus" pref (0 to 6),
@@ -198,12 +199,12 @@ public class DailyBonus : MonoBehaviour {
     }
 
 	/// <summary>
-	/// Stores local time as a culture-formatted string; GetTimer must parse it with the same
-	/// culture or DateTime.Parse throws.
+	/// Stores local time in the invariant culture, which GetTimer parses back whatever the device's
+	/// language or region.
 	/// </summary>
 	public void StartTimer(){
 		DateTime oldDate = System.DateTime.Now;
-		PlayerPrefs.SetString ("DailyBonusTime", oldDate.ToString());
+		PlayerPrefs.SetString ("DailyBonusTime", oldDate.ToString(CultureInfo.InvariantCulture));
 	}
 
 
@@ -381,7 +382,7 @@ public class DailyBonus : MonoBehaviour {
     /// returns about 0.
     /// </summary>
     public static double GetTimer(){
-	    DateTime oldDate = DateTime.Parse(PlayerPrefs.GetString("DailyBonusTime", System.DateTime.Now.ToString()));
+	    DateTime oldDate = DateTime.Parse(PlayerPrefs.GetString("DailyBonusTime", System.DateTime.Now.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
 	    System.TimeSpan diff = System.DateTime.Now.Subtract(oldDate);
 	    return diff.TotalHours;
     }

@@ -146,7 +146,10 @@ public class MenuHandler : MonoBehaviour
         // before the scene changes.
         SceneManager.LoadScene("VehicleSelection");
         Loading.SetActive(true);
-        Audio.instance.MenuGamePlay.mute = true;
+        if (Audio.instance)
+        {
+            Audio.instance.MenuGamePlay.mute = true;
+        }
     }
     /// <summary>
     /// Mirrors the toggle in Start, so exactly one of the two buttons is visible.

@@ -63,7 +63,7 @@ public class ThirdPersonController : MonoBehaviour
     Vector3 V;
 
     /// <summary>
-    /// Set on every frame the ray hits, to the name of the hit object.
+    /// Set on every frame the ray hits a vehicle, to the name of the hit object.
     /// </summary>
     public static string SString;
     public static string MYSTRING;
@@ -132,8 +132,9 @@ public class ThirdPersonController : MonoBehaviour
     {
 
         // The ray is 1.5 units long, cast from the Chest object along this transform's forward.
-        // The player must face a vehicle at close range to select it.
-        if (Physics.Raycast(Chest.transform.position, transform.forward, out hit, 1.5f))
+        // The player must face a vehicle at close range to select it; anything else counts as a
+        // miss.
+        if (Physics.Raycast(Chest.transform.position, transform.forward, out hit, 1.5f) && CostsManager.IsVehicle(hit.collider.name))
         {
             // FindHitGameObj and CashUpdate run on every frame the ray hits, not once per
             // approach. Anything they spawn or add is repeated each frame unless guarded.
@@ -207,8 +208,10 @@ public class ThirdPersonController : MonoBehaviour
         // effect in this scene.
         SceneManager.LoadScene(NewLevel);
         Loading.SetActive(true);
-        // Unlike the click sound above, this line does not check Audio.instance for null first.
-        Audio.instance.MenuGamePlay.mute = true;
+        if (Audio.instance)
+        {
+            Audio.instance.MenuGamePlay.mute = true;
+        }
 
     }
     public void UnlockAllVehiclesClick()
@@ -272,7 +275,7 @@ public class ThirdPersonController : MonoBehaviour
     }
 
     /// <summary>
-    /// Called every frame while the ray hits something, so every branch here runs once per frame.
+    /// Called every frame while the ray hits a vehicle, so every branch here runs once per frame.
     /// Vehicles are matched by exact GameObject name, so renaming a vehicle in the scene drops it
     /// out of this switch.
     /// </summary>
@@ -302,6 +305,7 @@ public class ThirdPersonController : MonoBehaviour
                     if (CostsManager.IsVUnLocked(hit.collider.name) == false)
                     {
                         UnlockDescriptions[0].SetActive(true);
+                        UnlockDescriptions[0].transform.GetChild(0).gameObject.SetActive(true);
                         VehicleToRotate(hit.collider.gameObject);
                         SalesGirlInst(hit.collider.gameObject);
                     }
@@ -700,6 +704,7 @@ public class ThirdPersonController : MonoBehaviour
                     if (CostsManager.IsVUnLocked(hit.collider.name) == false)
                     {
                         UnlockDescriptions[1].SetActive(true);
+                        UnlockDescriptions[1].transform.GetChild(0).gameObject.SetActive(true);
                         VehicleToRotate(hit.collider.gameObject);
                         SalesGirlInst(hit.collider.gameObject);
                     }

@@ -42,19 +42,21 @@ public class UIHandler : MonoBehaviour
 
     public void CallLevelCompleteBg()
     {
-        // The null check covers only the first assignment; VehicleSound is reached without it, so
-        // Audio.instance must exist here.
         if (Audio.instance)
+        {
             Audio.instance.MenuGamePlay.clip = null;
-        Audio.instance.VehicleSound.clip = null;
+            Audio.instance.VehicleSound.clip = null;
+        }
         LevelComplete.SetActive(true);
     }
 
     public void CallTryAgainBg()
     {
         if (Audio.instance)
+        {
             Audio.instance.MenuGamePlay.clip = null;
-        Audio.instance.VehicleSound.clip = null;
+            Audio.instance.VehicleSound.clip = null;
+        }
         TryAgain.SetActive(true);
     }
 

@@ -370,6 +370,16 @@ public class LevelTests : World
     }
 
     [Fact]
+    public void BothPanelsOpenWithNoAudioAlive()
+    {
+        Level level = Load();
+        Audio.instance = null;
+        level.UI.CallLevelCompleteBg();
+        level.UI.CallTryAgainBg();
+        Assert.True(level.UI.LevelComplete.activeSelf && level.UI.TryAgain.activeSelf);
+    }
+
+    [Fact]
     public void LikeWithoutInternetToastsOnBothPanels()
     {
         Level level = Load();

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -90,15 +91,28 @@ public class ShowroomTests : World
     public void PickupReopensOnlyADayAfterTheLastClaim()
     {
         PlayerPrefs.SetInt("DailyBonus", 3);
-        PlayerPrefs.SetString("DailyBonusTime", DateTime.Now.AddHours(-23).ToString());
+        PlayerPrefs.SetString("DailyBonusTime", DateTime.Now.AddHours(-23).ToString(CultureInfo.InvariantCulture));
         Assert.False(Load().Bonus.GiftBox.activeSelf);
         Assert.False(room.Bonus.GetComponent<BoxCollider>().enabled);
 
-        PlayerPrefs.SetString("DailyBonusTime", DateTime.Now.AddHours(-25).ToString());
+        PlayerPrefs.SetString("DailyBonusTime", DateTime.Now.AddHours(-25).ToString(CultureInfo.InvariantCulture));
         DailyBonus bonus = Load().Bonus;
         Assert.True(bonus.GiftBox.activeSelf);
         Assert.True(bonus.GetComponent<BoxCollider>().enabled);
         Assert.Equal("4000", bonus.CashPlane.GetComponent<TextMesh>().text);
+
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        try
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            bonus.BonusCollect();
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            Assert.False(Load().Bonus.GiftBox.activeSelf);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]
@@ -130,6 +144,12 @@ public class ShowroomTests : World
         Frames();
         Assert.Null(GameObject.Find("SalesGirl(Clone)"));
         Assert.Equal(yaw + 2, model.eulerAngles.y, 3);
+        room.Face("Wall");
+        Frames();
+        Assert.False(player.UnlockDescriptions[0].activeSelf);
+        Assert.False(salesperson);
+        Select("DustBin");
+        Assert.True(player.UnlockDescriptions[0].transform.GetChild(0).gameObject.activeSelf);
 
         Select("BathTub");
         Assert.True(player.UnlockDescriptions[2].transform.GetChild(0).gameObject.activeSelf);
